@@ -433,8 +433,8 @@ public class GameManager : MonoBehaviour
         // reset above, the count becomes 1.
         PlayCount++;
 
-        // Reading OptionSound sets AudioListener.volume to 1 when the saved option is on. When it
-        // is off, the getter leaves the volume untouched.
+        // Reading OptionSound sets AudioListener.volume to 1 when the saved option is on and to 0
+        // when it is off.
         bool b = OptionSound;
 
     }
@@ -510,6 +510,7 @@ public class GameManager : MonoBehaviour
 		
         SaveEncrypteInt("EXP", Exp);
         SaveEncrypteInt("LEVEL", Level);
+        SaveEncrypteInt("ARMORENERGY", Armor);
 
         SaveEncrypteInt("POWERUP", ItemPowerUp);
         SaveEncrypteInt("SPEEDUP", ItemSpeedUp);
@@ -716,14 +717,15 @@ public class GameManager : MonoBehaviour
     {
         get
         {
-            // Defaults to on. The getter also forces AudioListener.volume to 1 when the option is
-            // on, so merely reading it applies the setting. The setter mutes or unmutes at once.
+            // Defaults to on. The getter also sets AudioListener.volume to 1 or 0, so merely
+            // reading it applies the setting. The setter mutes or unmutes at once.
             if (1 == PlayerPrefs.GetInt("OPTIONSOUND", 1))
             {
                 AudioListener.volume = 1;
                 return true;
             }
 
+            AudioListener.volume = 0;
             return false;
         }
         set
@@ -1504,7 +1506,7 @@ public class GameManager : MonoBehaviour
             if ( !PlayerPrefs.HasKey("LIFETIME"))
             {
               string str = DateTime.Now.AddMinutes(20).ToBinary().ToString();
-              PlayerPrefs.SetString("LIFETIME", str); 
+              SaveLifeTime = str;
             }
             
 			return EncryptedPlayerPrefs.GetString("LIFETIME", "0");
@@ -1625,14 +1627,13 @@ public class GameManager : MonoBehaviour
 
 	public void LoadDailyTask()
 	{
-		// Rolls a new daily task set when the stored day differs from today. Only the day-of-year
-		// numbers are compared, so day 64 of one year matches day 64 of any other. Must run after
+		// Rolls a new daily task set when the stored date differs from today's. Must run after
 		// LoadTaskScript.
 		long lTime = Convert.ToInt64( SaveMissionDay );
 		
 		DailyMission = DateTime.FromBinary(lTime);
 		
-		if( DailyMission.DayOfYear.ToString() == DateTime.Now.DayOfYear.ToString() )
+		if( DailyMission.Date == DateTime.Now.Date )
 		{
 			// 오늘 수락한 과제 
 		}
