@@ -306,7 +306,6 @@ public class GameManager : MonoBehaviour
 		TextAsset textAsset = (TextAsset)Resources.Load("Scripts/StageLevel");
 		string strScript = textAsset.text;
 		TinyXmlReader xml = new TinyXmlReader(strScript);
-		char[]	cSplit = {','};
 		
 		while(xml.Read())
 		{
@@ -388,8 +387,6 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void CreateGame()
     {
-        int i = PlayCount;
-
         if (!CompletTutorial)
         {
 			PlayerPrefs.DeleteAll ();
@@ -472,9 +469,7 @@ public class GameManager : MonoBehaviour
 
         // The life timer is stored as a DateTime.ToBinary value written as text. It is rebuilt
         // with Convert.ToInt64 and DateTime.FromBinary, and text that isn't a number throws here.
-        string strLifeTime = SaveLifeTime;
-
-        long lTime = Convert.ToInt64(strLifeTime);
+        long lTime = Convert.ToInt64(SaveLifeTime);
 
         m_tLifeTime = DateTime.FromBinary(lTime);
 
@@ -521,8 +516,7 @@ public class GameManager : MonoBehaviour
         SaveEncrypteInt("TOTALHEADSHOT", TotalHeadShot);
         SaveEncrypteInt("TOTALMISSION", TotalMissions);
 
-        long lTime = m_tLifeTime.ToBinary();
-        SaveLifeTime = lTime.ToString();
+        SaveLifeTime = m_tLifeTime.ToBinary().ToString();
         
 		PlayerPrefs.SetFloat("SENSITIVITY", Sensitivity);
 
@@ -572,9 +566,7 @@ public class GameManager : MonoBehaviour
         }
         set
         {
-            bool b = value;
-
-            if (!b)
+            if (!value)
             {
                 PlayerPrefs.SetInt("COMPLETETUTORIAL", 0);
             }
@@ -597,9 +589,7 @@ public class GameManager : MonoBehaviour
         }
         set
         {
-            bool b = value;
-
-            if (!b)
+            if (!value)
             {
                 SaveEncrypteInt("CANITEM", 0);
             }
@@ -627,9 +617,7 @@ public class GameManager : MonoBehaviour
         }
         set
         {
-            bool b = value;
-
-            if (!b)
+            if (!value)
             {
                 SaveEncrypteInt("CANBOMB", 0);
             }
@@ -849,9 +837,7 @@ public class GameManager : MonoBehaviour
         }
         set
         {
-            bool b = value;
-
-            if (!b)
+            if (!value)
             {
                 SaveEncrypteInt("RELOADFREE", 0);
             }
@@ -871,9 +857,7 @@ public class GameManager : MonoBehaviour
         }
         set
         {
-            bool b = value;
-
-            if (!b)
+            if (!value)
             {
                 SaveEncrypteInt("IRONBULLET", 0);
             }
@@ -893,9 +877,7 @@ public class GameManager : MonoBehaviour
         }
         set
         {
-            bool b = value;
-
-            if (!b)
+            if (!value)
             {
                 SaveEncrypteInt("INFINITYBULLET", 0);
             }
@@ -998,8 +980,7 @@ public class GameManager : MonoBehaviour
 		
 		for( int i=0; i<iSlot.Length; i++ )
 		{
-			int iGun = iSlot[i];
-			if( 0 >= iGun )
+			if( 0 >= iSlot[i] )
 				return false;
 		}
         
@@ -1057,17 +1038,16 @@ public class GameManager : MonoBehaviour
 						gunData.iId = Convert.ToInt32(xml.content);
 					
 					if(xml.tagName == "name" && xml.isOpeningTag)
-						gunData.strName = Convert.ToString(xml.content);
+						gunData.strName = xml.content;
 					
 					if(xml.tagName == "viewname" && xml.isOpeningTag)
-						gunData.strViewName = Convert.ToString(xml.content);
+						gunData.strViewName = xml.content;
 					
 					if(xml.tagName == "Type" && xml.isOpeningTag)
 					{
-						int a = Convert.ToInt32(xml.content);
 						// The integer Type is cast to GUNTYPE without a range check, so an
 						// unlisted number still casts.
-						gunData.eType = (GUNTYPE)a;
+						gunData.eType = (GUNTYPE)Convert.ToInt32(xml.content);
 					}
 					
 					if(xml.tagName == "PurchaseGp" && xml.isOpeningTag)
@@ -1096,8 +1076,7 @@ public class GameManager : MonoBehaviour
 					{
 						// ViewScale and ViewPos each hold three comma-separated floats in x,y,z
 						// order; fewer than three parts throws IndexOutOfRangeException.
-						string strTemp = Convert.ToString(xml.content);
-						string[] strScale = strTemp.Split(cSplit);
+						string[] strScale = xml.content.Split(cSplit);
 						gunData.vUiScale.x = float.Parse(strScale[0]);
 						gunData.vUiScale.y = float.Parse(strScale[1]);
 						gunData.vUiScale.z = float.Parse(strScale[2]);
@@ -1105,8 +1084,7 @@ public class GameManager : MonoBehaviour
 					
 					if(xml.tagName == "ViewPos" && xml.isOpeningTag)
 					{
-						string strTemp = Convert.ToString(xml.content);
-						string[] strPos = strTemp.Split(cSplit);
+						string[] strPos = xml.content.Split(cSplit);
 						gunData.vUiPos.x = float.Parse(strPos[0]);
 						gunData.vUiPos.y = float.Parse(strPos[1]);
 						gunData.vUiPos.z = float.Parse(strPos[2]);
@@ -1124,8 +1102,7 @@ public class GameManager : MonoBehaviour
 						// Speed, Damage and Critical are comma-separated lists of any length; each
 						// array is sized by the number of values, so "1,1.2,1.5" yields three
 						// entries.
-						string strTemp = Convert.ToString(xml.content);
-						string[] strSpeed = strTemp.Split(cSplit);
+						string[] strSpeed = xml.content.Split(cSplit);
 						gunData.arrSpeed = new float[strSpeed.Length];
 						
 						for( int i=0; i<strSpeed.Length; i++ )
@@ -1136,8 +1113,7 @@ public class GameManager : MonoBehaviour
 					
 					if(xml.tagName == "Damage" && xml.isOpeningTag)
 					{
-						string strTemp = Convert.ToString(xml.content);
-						string[] strSpeed = strTemp.Split(cSplit);
+						string[] strSpeed = xml.content.Split(cSplit);
 						gunData.arrDamage = new float[strSpeed.Length];
 						
 						for( int i=0; i<strSpeed.Length; i++ )
@@ -1151,8 +1127,7 @@ public class GameManager : MonoBehaviour
 					
 					if(xml.tagName == "Critical" && xml.isOpeningTag)
 					{
-						string strTemp = Convert.ToString(xml.content);
-						string[] strSpeed = strTemp.Split(cSplit);
+						string[] strSpeed = xml.content.Split(cSplit);
 						gunData.arrCritical = new float[strSpeed.Length];
 						
 						for( int i=0; i<strSpeed.Length; i++ )
@@ -1164,8 +1139,7 @@ public class GameManager : MonoBehaviour
 					if(xml.tagName == "LevelGp" && xml.isOpeningTag)
 					{
 						// LevelGp values go through int.Parse, so a decimal value there throws.
-						string strTemp = Convert.ToString(xml.content);
-						string[] strLevel = strTemp.Split(cSplit);
+						string[] strLevel = xml.content.Split(cSplit);
 						gunData.arrLevelGp = new int[strLevel.Length];
 						
 						for( int i=0; i<strLevel.Length; i++ )
@@ -1243,12 +1217,11 @@ public class GameManager : MonoBehaviour
 					if( xml.tagName == "Type" && xml.isOpeningTag )
 					{
 						// Type is read as an integer and cast to ZOMBIETYPE without a range check.
-						int iLv = Convert.ToInt32( xml.content );
-						zombie.eType = (ZOMBIETYPE)iLv;
+						zombie.eType = (ZOMBIETYPE)Convert.ToInt32(xml.content);
 					}
 					
 					if(xml.tagName == "Select" && xml.isOpeningTag)
-						zombie.strSelect = Convert.ToString(xml.content);
+						zombie.strSelect = xml.content;
 					
 					if(xml.tagName == "SelectMaterial" && xml.isOpeningTag)
 						zombie.SelectMaterial = Convert.ToInt32(xml.content);
@@ -1272,31 +1245,31 @@ public class GameManager : MonoBehaviour
                         zombie.AttackAniTime = (float)Convert.ToDouble(xml.content);
 					
 					if(xml.tagName == "AniDefault" && xml.isOpeningTag)
-						zombie.strAniDefault = Convert.ToString(xml.content);
+						zombie.strAniDefault = xml.content;
 					
 					if(xml.tagName == "Anihit" && xml.isOpeningTag)
-						zombie.strAnihit = Convert.ToString(xml.content);
+						zombie.strAnihit = xml.content;
 					
 					if(xml.tagName == "Anihit1" && xml.isOpeningTag)
-						zombie.strAnihit1 = Convert.ToString(xml.content);
+						zombie.strAnihit1 = xml.content;
 					
 					if(xml.tagName == "Anihit1" && xml.isOpeningTag)
-						zombie.strAnihit1 = Convert.ToString(xml.content);
+						zombie.strAnihit1 = xml.content;
 					
 					if(xml.tagName == "AniStand" && xml.isOpeningTag)
-						zombie.strAniStandUp = Convert.ToString(xml.content);
+						zombie.strAniStandUp = xml.content;
 					
 					if(xml.tagName == "AniAttack" && xml.isOpeningTag)
-						zombie.strAniAttack = Convert.ToString(xml.content);
+						zombie.strAniAttack = xml.content;
 					
 					if(xml.tagName == "AniMove" && xml.isOpeningTag)
-						zombie.strAniMove = Convert.ToString(xml.content);
+						zombie.strAniMove = xml.content;
 					
 					if(xml.tagName == "AniHeadShotDie" && xml.isOpeningTag)
-						zombie.strAniHeadShotDie = Convert.ToString(xml.content);
+						zombie.strAniHeadShotDie = xml.content;
 					
 					if(xml.tagName == "AniDie" && xml.isOpeningTag)
-						zombie.strAniDie = Convert.ToString(xml.content);
+						zombie.strAniDie = xml.content;
 					
 				}
 				
@@ -1391,15 +1364,14 @@ public class GameManager : MonoBehaviour
 						levelData.iId = Convert.ToInt32(xml.content);
 					
 					if(xml.tagName == "Name" && xml.isOpeningTag)
-						levelData.strName = Convert.ToString(xml.content);
+						levelData.strName = xml.content;
 					
 					if(xml.tagName == "Score" && xml.isOpeningTag)
 						levelData.iScore = Convert.ToInt32(xml.content);
 					
 					if(xml.tagName == "LvUpBonus" && xml.isOpeningTag)
 					{
-						string strTemp = Convert.ToString(xml.content);
-						string[] strMap = strTemp.Split(cSplit);
+						string[] strMap = xml.content.Split(cSplit);
 						
 						for( int i=0; i<strMap.Length; i++ )
 						{
@@ -1408,8 +1380,7 @@ public class GameManager : MonoBehaviour
 					}
 					if(xml.tagName == "Map" && xml.isOpeningTag)
 					{
-						string strTemp = Convert.ToString(xml.content);
-						string[] strMap = strTemp.Split(cSplit);
+						string[] strMap = xml.content.Split(cSplit);
 						
 						for( int i=0; i<strMap.Length; i++ )
 						{
@@ -1540,8 +1511,7 @@ public class GameManager : MonoBehaviour
 			
 			// Uses the Minutes and Seconds components, not the totals, so any whole hours in the
 			// span are not shown.
-			string strTime = string.Format("{0:00}:{1:00}",TempTime.Minutes, TempTime.Seconds);
-			return strTime;
+			return string.Format("{0:00}:{1:00}",TempTime.Minutes, TempTime.Seconds);
 		}
 	}
 
@@ -1560,7 +1530,6 @@ public class GameManager : MonoBehaviour
 		TextAsset textAsset = (TextAsset)Resources.Load("Scripts/Achievement");
 		string strScript = textAsset.text;
 		TinyXmlReader xml = new TinyXmlReader( strScript );
-		char[]	cSplit = {','};
 		
 		while(xml.Read())
 		{
@@ -1571,15 +1540,14 @@ public class GameManager : MonoBehaviour
 				{
 					if( xml.tagName == "Type" && xml.isOpeningTag )
 					{
-						int a = Convert.ToInt32( xml.content );
-                        achieveData.eType = (AchivementType)a;
+						achieveData.eType = (AchivementType)Convert.ToInt32(xml.content);
 					}
 					
 					if(xml.tagName == "Id" && xml.isOpeningTag)
 						achieveData.iId = Convert.ToInt32(xml.content);
 					
 					if(xml.tagName == "Title" && xml.isOpeningTag)
-						achieveData.strTitle = Convert.ToString(xml.content);
+						achieveData.strTitle = xml.content;
 					
 					if(xml.tagName == "Count" && xml.isOpeningTag)
 						achieveData.iCount = Convert.ToInt32(xml.content);
@@ -1621,8 +1589,7 @@ public class GameManager : MonoBehaviour
 	{
 		// Indexes the task sets by the stored SelectMission, so an index outside m_arrTask throws.
 		// LoadDailyTask avoids this by picking within the list's count.
-		DailyTaskData todayTask = (DailyTaskData)m_arrTask[SelectMission];
-		return todayTask;
+		return (DailyTaskData)m_arrTask[SelectMission];
 	}
 
 	public void LoadDailyTask()
@@ -1654,8 +1621,7 @@ public class GameManager : MonoBehaviour
 			// completed.
 			for (int i = 0; i < todayTask.arrTask.Length; i++)
 			{
-				TaskData task = todayTask.arrTask[i];
-				task.Success = false;
+				todayTask.arrTask[i].Success = false;
 			}
 
 			// 시간 설정 
@@ -1665,8 +1631,7 @@ public class GameManager : MonoBehaviour
 			
 			// DailyMission is rebuilt from the same string that was saved, so memory and storage
 			// hold identical values.
-			long lTime2 = Convert.ToInt64( strMissionDay );
-			DailyMission = DateTime.FromBinary(lTime2);
+			DailyMission = DateTime.FromBinary(Convert.ToInt64( strMissionDay ));
 		}
 	}
 	
@@ -1676,7 +1641,6 @@ public class GameManager : MonoBehaviour
 		TextAsset textAsset = (TextAsset)Resources.Load("Scripts/Mission");
 		string strScript = textAsset.text;
 		TinyXmlReader xml = new TinyXmlReader( strScript );
-		char[]	cSplit = {','};
 		
 		while(xml.Read())
 		{
@@ -1703,15 +1667,14 @@ public class GameManager : MonoBehaviour
 						{
 							if( xml.tagName == "Type" && xml.isOpeningTag )
 							{
-								int a = Convert.ToInt32( xml.content );
-								todayTask.eType = (TaskType)a;
+								todayTask.eType = (TaskType)Convert.ToInt32(xml.content);
 							}
 							
 							if(xml.tagName == "Id" && xml.isOpeningTag)
 								todayTask.iId = Convert.ToInt32(xml.content);
 							
 							if(xml.tagName == "Title" && xml.isOpeningTag)
-								todayTask.strTitle = Convert.ToString(xml.content);
+								todayTask.strTitle = xml.content;
 							
 							if(xml.tagName == "Count" && xml.isOpeningTag)
 								todayTask.iCount = Convert.ToInt32(xml.content);
@@ -1851,8 +1814,7 @@ public class GameManager : MonoBehaviour
 	{
 		// Adds group separators: 1234567 gives "1,234,567" and 0 gives "0". The separator
 		// character follows the current culture.
-		string str = string.Format("{0:#,0}", iCount);
-		return str;
+		return string.Format("{0:#,0}", iCount);
 	}
 
     #endregion //EncrypttedPlayerPrefs Save
