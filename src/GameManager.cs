@@ -135,7 +135,7 @@ public class GameManager : MonoBehaviour
 	private System.Collections.ArrayList		m_arrZombie = new System.Collections.ArrayList();	// 난이도 별로 나오는 좀비
 	private System.Collections.ArrayList		m_arrLevel  = new System.Collections.ArrayList();	// 레벨
 	private System.Collections.ArrayList		m_arrArmor = new System.Collections.ArrayList();	// 아머 //현재는 사용 안함
-	private System.Collections.ArrayList 		m_arrArchvement = new System.Collections.ArrayList();	//도전과제 
+	private System.Collections.ArrayList 		m_arrAchievement = new System.Collections.ArrayList();	//도전과제 
 	private System.Collections.ArrayList 		m_arrTask = new System.Collections.ArrayList(); // 일일과제 
 	
 	/// <summary>
@@ -351,7 +351,7 @@ public class GameManager : MonoBehaviour
 
     public int FailedCount;
 	
-	#endregion Scirpt
+	#endregion Script
 	
 	public float Sensitivity
 	{
@@ -1113,12 +1113,12 @@ public class GameManager : MonoBehaviour
 					
 					if(xml.tagName == "Damage" && xml.isOpeningTag)
 					{
-						string[] strSpeed = xml.content.Split(cSplit);
-						gunData.arrDamage = new float[strSpeed.Length];
+						string[] strDamage = xml.content.Split(cSplit);
+						gunData.arrDamage = new float[strDamage.Length];
 						
-						for( int i=0; i<strSpeed.Length; i++ )
+						for( int i=0; i<strDamage.Length; i++ )
 						{
-							gunData.arrDamage[i] = float.Parse(strSpeed[i]);
+							gunData.arrDamage[i] = float.Parse(strDamage[i]);
 						}
 					}
 					
@@ -1127,12 +1127,12 @@ public class GameManager : MonoBehaviour
 					
 					if(xml.tagName == "Critical" && xml.isOpeningTag)
 					{
-						string[] strSpeed = xml.content.Split(cSplit);
-						gunData.arrCritical = new float[strSpeed.Length];
+						string[] strCritical = xml.content.Split(cSplit);
+						gunData.arrCritical = new float[strCritical.Length];
 						
-						for( int i=0; i<strSpeed.Length; i++ )
+						for( int i=0; i<strCritical.Length; i++ )
 						{
-							gunData.arrCritical[i] = float.Parse(strSpeed[i]);
+							gunData.arrCritical[i] = float.Parse(strCritical[i]);
 						}
 					}
 					
@@ -1371,11 +1371,11 @@ public class GameManager : MonoBehaviour
 					
 					if(xml.tagName == "LvUpBonus" && xml.isOpeningTag)
 					{
-						string[] strMap = xml.content.Split(cSplit);
+						string[] strBonus = xml.content.Split(cSplit);
 						
-						for( int i=0; i<strMap.Length; i++ )
+						for( int i=0; i<strBonus.Length; i++ )
 						{
-							levelData.arrLvUpBonus[i] = int.Parse(strMap[i]);
+							levelData.arrLvUpBonus[i] = int.Parse(strBonus[i]);
 						}
 					}
 					if(xml.tagName == "Map" && xml.isOpeningTag)
@@ -1496,9 +1496,9 @@ public class GameManager : MonoBehaviour
 			// minutes ahead and sets Life to 5, so displaying the timer is what refills lives. It
 			// returns "MAX" at five lives and otherwise the remaining time, for example "07:05"
 			// with 7 minutes 5 seconds left.
-			TimeSpan TempTime = m_tLifeTime - DateTime.Now;
+			TimeSpan tRemainTime = m_tLifeTime - DateTime.Now;
 			
-			if( 0 >= TempTime.TotalMinutes )
+			if( 0 >= tRemainTime.TotalMinutes )
 			{
 				m_tLifeTime = DateTime.Now.AddMinutes(20);
 				Life = 5;
@@ -1511,7 +1511,7 @@ public class GameManager : MonoBehaviour
 			
 			// Uses the Minutes and Seconds components, not the totals, so any whole hours in the
 			// span are not shown.
-			return string.Format("{0:00}:{1:00}",TempTime.Minutes, TempTime.Seconds);
+			return string.Format("{0:00}:{1:00}",tRemainTime.Minutes, tRemainTime.Seconds);
 		}
 	}
 
@@ -1526,7 +1526,7 @@ public class GameManager : MonoBehaviour
     #region Achievement
     void LoadAchievementScript()
 	{
-		// Parses achievement records in file order into m_arrArchvement.
+		// Parses achievement records in file order into m_arrAchievement.
 		TextAsset textAsset = (TextAsset)Resources.Load("Scripts/Achievement");
 		string strScript = textAsset.text;
 		TinyXmlReader xml = new TinyXmlReader( strScript );
@@ -1559,20 +1559,20 @@ public class GameManager : MonoBehaviour
 						achieveData.iRewardCash = Convert.ToInt32(xml.content);
 				}
 				
-				m_arrArchvement.Add(achieveData);
+				m_arrAchievement.Add(achieveData);
 			}
 		}
 	}
 	
 	public System.Collections.ArrayList GetAchievement()
 	{
-		return m_arrArchvement;
+		return m_arrAchievement;
 	}
 	
 	public bool CanAchievementSucces()
 	{
 		// True as soon as any achievement reports CanSuccess.
-		foreach( AchievementData data in m_arrArchvement )
+		foreach( AchievementData data in m_arrAchievement )
 		{
 			if( data.CanSuccess() )
 			{
@@ -1659,7 +1659,7 @@ public class GameManager : MonoBehaviour
 					{
 						dailyTask.arrTask[index] = new TaskData();
 						
-						TaskData todayTask = dailyTask.arrTask[index];
+						TaskData taskData = dailyTask.arrTask[index];
 						
 						index++;
 						
@@ -1667,23 +1667,23 @@ public class GameManager : MonoBehaviour
 						{
 							if( xml.tagName == "Type" && xml.isOpeningTag )
 							{
-								todayTask.eType = (TaskType)Convert.ToInt32(xml.content);
+								taskData.eType = (TaskType)Convert.ToInt32(xml.content);
 							}
 							
 							if(xml.tagName == "Id" && xml.isOpeningTag)
-								todayTask.iId = Convert.ToInt32(xml.content);
+								taskData.iId = Convert.ToInt32(xml.content);
 							
 							if(xml.tagName == "Title" && xml.isOpeningTag)
-								todayTask.strTitle = xml.content;
+								taskData.strTitle = xml.content;
 							
 							if(xml.tagName == "Count" && xml.isOpeningTag)
-								todayTask.iCount = Convert.ToInt32(xml.content);
+								taskData.iCount = Convert.ToInt32(xml.content);
 							
 							if(xml.tagName == "RewardCoin" && xml.isOpeningTag)
-								todayTask.iRewardCoin = Convert.ToInt32(xml.content);
+								taskData.iRewardCoin = Convert.ToInt32(xml.content);
 							
 							if(xml.tagName == "RewardCash" && xml.isOpeningTag)
-								todayTask.iRewardCash = Convert.ToInt32(xml.content);
+								taskData.iRewardCash = Convert.ToInt32(xml.content);
 						}
 					}
 				}
@@ -1745,11 +1745,11 @@ public class GameManager : MonoBehaviour
 
 	private DateTime DailyMission
 	{
-		get { return m_eDailyMission; }
-		set { m_eDailyMission = value; } 
+		get { return m_tDailyMission; }
+		set { m_tDailyMission = value; } 
 	}
 		
-	private DateTime m_eDailyMission;
+	private DateTime m_tDailyMission;
 	#endregion
     
 	// 오브젝트 컨트롤 
@@ -1777,10 +1777,10 @@ public class GameManager : MonoBehaviour
 		if(objControl.renderer)
 			objControl.renderer.material.color = col;
 		
-		Renderer[] trnChilds = objControl.GetComponentsInChildren<Renderer>();
-		foreach( Renderer trnChild in trnChilds )
+		Renderer[] renChilds = objControl.GetComponentsInChildren<Renderer>();
+		foreach( Renderer renChild in renChilds )
 		{
-			trnChild.material.color = col;
+			renChild.material.color = col;
 		}
 	}
 
@@ -1796,7 +1796,7 @@ public class GameManager : MonoBehaviour
         return false;
     }
 
-    #region EncrypttedPlayerPrefs
+    #region EncryptedPlayerPrefs
     // 저장시간에 저장 
     public int LoadEncrypteInt(string strName, int iDefault = 0)
     {
@@ -1817,7 +1817,7 @@ public class GameManager : MonoBehaviour
 		return string.Format("{0:#,0}", iCount);
 	}
 
-    #endregion //EncrypttedPlayerPrefs Save
+    #endregion //EncryptedPlayerPrefs Save
 
     #region Scene
     public string GetNowScene()
