@@ -404,12 +404,12 @@ public class GameManager : MonoBehaviour
         
         // Any of these keys still missing is written as 0, so later loads find an explicit stored
         // value.
-        foreach (string strIndex in strName)
+        foreach (string strKey in strName)
 		{
-            if (!PlayerPrefs.HasKey(strIndex))
+            if (!PlayerPrefs.HasKey(strKey))
             {
                 // save를 다시 해줘야하는부분 
-                SaveEncrypteInt(strIndex, 0);
+                SaveEncrypteInt(strKey, 0);
             }
         }
 
